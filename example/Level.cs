@@ -92,6 +92,9 @@ public class Level
         var enemigo = arana.AddComponent<Ohmyenemy>();
         enemigo.Player = new[] { nene, jacinta };
         enemigo.PlayerVid = gestor;
+        var modelo = Lanita(Vector3.zero);
+        Resources.Add("Lanita", modelo);
+        arana.AddComponent<Drop>().Model = modelo;
 
         Box("Final", new Vector3(14, 0.2f, 0), new Vector3(0.2f, 0.4f, 0.1f), null, true).AddComponent<final>().nombreScena = "Nivel2";
     }

@@ -118,15 +118,29 @@ public class JobTests : Partida
     }
 
     [Fact]
-    public void AtNoHealthTheActiveCharacterDiesAndGameOverLoadsTwoSecondsLater()
+    public void TheKilledSpiderLeavesYarnThatCounts()
     {
-        Play("D 275");
+        Play("D 275", "E 100");
+        Assert.Single(Engine.Objects, o => o.CompareTag("Lanita") && At(o).x > 5);
+        Play("D 26", "W 15");
+        Assert.Equal(3, Mov.lanitas);
+    }
+
+    [Theory]
+    [InlineData("", "MuerteNiño")]
+    [InlineData("Z", "MuerteAbuela")]
+    public void AtNoHealthTheActiveCharacterDiesWithItsSoundAndGameOverLoadsTwoSecondsLater(string cambio, string muerte)
+    {
+        var jugador = cambio == "Z" ? level.jacinta : level.nene;
+        Play(cambio, "D 275");
         for (int i = 0; i < 1000 && !Engine.log.Contains("Game over!"); i++)
             Play("1");
-        Assert.True(level.nene.GetComponent<Animator>().GetBool("muerte"));
-        Assert.False(level.nene.GetComponent<Mov>().enabled);
+        Assert.True(jugador.GetComponent<Animator>().GetBool("muerte"));
+        Assert.False(jugador.GetComponent<Mov>().enabled);
+        Assert.Equal(1, Played(muerte));
+        Assert.Equal(1, Played("MuerteNiño") + Played("MuerteAbuela"));
         Play("D 95");
-        Near(5.5f, At(level.nene).x);
+        Near(5.5f, At(jugador).x);
         Assert.Null(SceneManager.requested);
         Play("10");
         Assert.Equal("GameOver", SceneManager.requested);

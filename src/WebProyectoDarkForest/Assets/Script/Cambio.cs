@@ -27,7 +27,7 @@ public class Cambio : MonoBehaviour
     {
         if (one)
          {
-            if (toBool == 0)
+            if (toBool == 1)
             {
                 SoundManager.PlaySound(SoundManager.Sound.MuerteNiño);
                 one = false;

@@ -101,7 +101,10 @@ public class Ohmyenemy : MonoBehaviour
 
     private void DropItem()
     {
-      
+        for (int i = 0; i < count; i++)
+        {
+            Instantiate(GetComponent<Drop>().Model, transform.position, Quaternion.identity);
+        }
     }
     void Update()
     {
@@ -114,6 +117,7 @@ public class Ohmyenemy : MonoBehaviour
             SoundManager.PlaySound(SoundManager.Sound.ArañaMuerte);
             ani.SetBool("muerte", true);
             Destroy(gameObject, 1);
+            DropItem();
             this.enabled = false;
         }
     }
