@@ -96,7 +96,7 @@ public class Level
         Resources.Add("Lanita", modelo);
         arana.AddComponent<Drop>().Model = modelo;
 
-        Box("Final", new Vector3(14, 0.2f, 0), new Vector3(0.2f, 0.4f, 0.1f), null, true).AddComponent<final>().nombreScena = "Nivel2";
+        Box("Final", new Vector3(14, 0.2f, 0), new Vector3(0.2f, 0.4f, 4), null, true).AddComponent<final>().nombreScena = "Nivel2";
     }
 
     GameObject Jugador(string nombre, Vector3 posicion, TMP_Text texto)
