@@ -189,6 +189,7 @@ public class JobTests : Partida
         Assert.Equal(4, Played("PlayerMove"));
         Play("D,LeftShift 40");
         Assert.Equal(3, Played("PlayerRun"));
+        Assert.InRange(Engine.Objects.Count(o => o.name == "Sound"), 0, 1);
     }
 
     [Fact]

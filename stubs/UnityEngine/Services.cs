@@ -16,7 +16,7 @@ namespace UnityEngine
         public int GetInteger(string name) => parameters.GetValueOrDefault(name);
     }
 
-    public class AudioClip : Object { }
+    public class AudioClip : Object { public float length; }
 
     public class AudioSource : Component
     {

@@ -43,7 +43,9 @@ public class SoundManager //Sonidos
         {
             GameObject soundGameObject = new GameObject("Sound");
             AudioSource audioSource = soundGameObject.AddComponent<AudioSource>();
-            audioSource.PlayOneShot(GetAudioClip(sound));
+            AudioClip audioClip = GetAudioClip(sound);
+            audioSource.PlayOneShot(audioClip);
+            Object.Destroy(soundGameObject, audioClip == null ? 0 : audioClip.length);
         }
     }
 
