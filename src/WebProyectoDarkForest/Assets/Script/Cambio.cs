@@ -2,10 +2,10 @@ using System;
 using UnityEngine;
 public class Cambio : MonoBehaviour
 {
-    bool one = true;
+    bool primeraVez = true;
     public Mov abuela;
     public Mov NENE;
-    int toBool;
+    int turnoNene;
     public Follow camaraFollow;
     // Start is called before the first frame update
     void Start()
@@ -25,34 +25,34 @@ public class Cambio : MonoBehaviour
 
     public void sonidosCheck()
     {
-        if (one)
+        if (primeraVez)
          {
-            if (toBool == 1)
+            if (turnoNene == 1)
             {
                 SoundManager.PlaySound(SoundManager.Sound.MuerteNiño);
-                one = false;
+                primeraVez = false;
             }
             else
             {
                 SoundManager.PlaySound(SoundManager.Sound.MuerteAbuela);
-                one = false;
+                primeraVez = false;
             }
          }
     }
 
     public void Cambiar()
     {
-        if (toBool == 0)
+        if (turnoNene == 0)
         {
-            toBool = 1;
+            turnoNene = 1;
         }
         else
         {
-            toBool = 0;
+            turnoNene = 0;
         }
 
-        NENE.enabled = Convert.ToBoolean(toBool);
-        abuela.enabled = !Convert.ToBoolean(toBool);
+        NENE.enabled = Convert.ToBoolean(turnoNene);
+        abuela.enabled = !Convert.ToBoolean(turnoNene);
         camaraFollow.cambioPlayer(NENE.enabled);
         Debug.Log("cambio");
     }
