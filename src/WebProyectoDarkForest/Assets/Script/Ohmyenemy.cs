@@ -3,7 +3,7 @@ using System.Linq;
 // Script utilizado en el enemigo.
 public class Ohmyenemy : MonoBehaviour
 {
-    private int random;
+    private int objetivo;
     private int rutina;
     private float cronometro;
     public Animator ani;
@@ -38,11 +38,11 @@ public class Ohmyenemy : MonoBehaviour
         {
             if(Vector3.Distance(transform.position, Player[i].transform.position) == masCerca)
             {
-                random = i;
+                objetivo = i;
             }
         }
 
-        if (Vector3.Distance(transform.position, Player[random].transform.position) > Distancia)
+        if (Vector3.Distance(transform.position, Player[objetivo].transform.position) > Distancia)
         {
             cronometro += 1 * Time.deltaTime;
 
@@ -70,7 +70,7 @@ public class Ohmyenemy : MonoBehaviour
         }
         else
         {
-            Vector3 direccion = Player[random].transform.position - this.transform.position;
+            Vector3 direccion = Player[objetivo].transform.position - this.transform.position;
             direccion.y = 0;
             Quaternion rotacion = Quaternion.LookRotation(direccion);
             transform.rotation = Quaternion.RotateTowards(transform.rotation, rotacion, 3f);
