@@ -10,7 +10,7 @@ public class Follow : MonoBehaviour
     public float smoothTime = .1f;
 
     private Vector3 offset;
-    private Vector3 reffe;
+    private Vector3 refvelocity;
 
     // Start is called before the first frame update
     void Start()
@@ -33,7 +33,7 @@ public class Follow : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        transform.position = Vector3.SmoothDamp(transform.position, CurrentPlayer.transform.position + offset, ref reffe, smoothTime);
+        transform.position = Vector3.SmoothDamp(transform.position, CurrentPlayer.transform.position + offset, ref refvelocity, smoothTime);
         
         Debug.DrawLine(Camera.main.transform.position, CurrentPlayer.transform.position, Color.red);
         RaycastHit hit;
